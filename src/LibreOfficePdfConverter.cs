@@ -5,8 +5,8 @@ namespace newPDFConversion
     public class LibreOfficePdfConverter
     {
         /// <summary>
-        /// The suite is stopped right after the fixed wait in StartLibreOffice, so a conversion
-        /// slower than that wait is cut off.
+        /// Converts inputFile to a PDF in outputPath, waits for the conversion to end, then stops
+        /// LibreOffice.
         /// </summary>
         public void convert_to_pdf(string inputFile, string outputPath)
         {
@@ -24,7 +24,7 @@ namespace newPDFConversion
             var proc = new System.Diagnostics.Process();
             // Quoting both paths keeps a path containing spaces as one argument. The PDF lands in
             // outputPath and takes the input file's name with a pdf extension.
-            proc.StartInfo.Arguments = "-headless -nologo -norestore -nofirststartwizard -convert-to pdf \"" + inputFile + "\" -outdir \"" + outputPath + "\"";
+            proc.StartInfo.Arguments = "-headless -nologo -norestore -nofirststartwizard -convert-to pdf \"" + System.IO.Path.GetFullPath(inputFile) + "\" -outdir \"" + System.IO.Path.GetFullPath(outputPath) + "\"";
             proc.StartInfo.FileName = "soffice.exe";
 
             // Add the working directory so we can see the results.
@@ -43,8 +43,8 @@ namespace newPDFConversion
                 throw new Exception(exc.Message);
             }
 
-            // Sleep for 3 seconds to allow LibreOffice some time to prepare.
-            System.Threading.Thread.Sleep(3000);
+            // Wait for LibreOffice to exit, which ends the conversion.
+            proc.WaitForExit();
 
             // Check that we started successfully.
             if (!started)

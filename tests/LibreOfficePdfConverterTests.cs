@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace newPDFConversion.Tests
@@ -10,9 +11,9 @@ namespace newPDFConversion.Tests
         [Fact]
         public void ConvertsDocumentToPdfNamedAfterIt()
         {
-            var dir = Directory.CreateTempSubdirectory().FullName;
+            var dir = Path.GetRelativePath(Environment.CurrentDirectory, Directory.CreateTempSubdirectory().FullName);
             var input = Path.Combine(dir, "my file.txt");
-            File.WriteAllText(input, "Hello PDF");
+            File.WriteAllLines(input, Enumerable.Range(0, 100000).Select(i => "Line " + i));
 
             new LibreOfficePdfConverter().convert_to_pdf(input, dir);
 
