@@ -43,8 +43,9 @@ namespace newPDFConversion
                 throw new Exception(exc.Message);
             }
 
-            // Wait for LibreOffice to exit, which ends the conversion.
+            // Wait for LibreOffice to exit, which ends the conversion, then release the process.
             proc.WaitForExit();
+            proc.Dispose();
 
             // Check that we started successfully.
             if (!started)
